@@ -188,8 +188,7 @@ public class BattleManager : MonoBehaviour
 
     private void DamageEnemy(int damage)
     {
-        // The damage-up buff is added again on each recursive repeat, so doubled and cloned hits
-        // gain it twice.
+        // Repeats and clone hits pass on the base damage, so each hit gains the buff once.
         damage += playerManager.GetDamageUp(); // apply flat damage buff
         StartCoroutine(PlayAnimation(attackAnim));
         if (target.GetComponent<Enemy>().GetBarrier() == 0)
@@ -213,10 +212,10 @@ public class BattleManager : MonoBehaviour
         }
 
         // After Destroy, Unity's overloaded null check makes target compare equal to null from the
-        // next frame on.
-        if (target.GetComponent<Enemy>().GetHealth() <= 0)
+        // next frame on, so a later hit in the same click finds it dead and out of the list already:
+        // a kill counts once.
+        if (target.GetComponent<Enemy>().GetHealth() <= 0 && enemies.Remove(target))
         {
-            enemies.Remove(target);
             Destroy(target);
             numEnemies -= 1;
             kills += 1;
@@ -225,10 +224,10 @@ public class BattleManager : MonoBehaviour
 
         // Repeat chance is HumaDouble times 5 percent, and the doubled flag stops the repeat from
         // chaining further repeats.
-        if(target != null && Random.Range(1, 101) < (playerManager.GetHumaDouble() * 5) && doubled == 0)
+        if(target != null && Random.Range(1, 101) <= (playerManager.GetHumaDouble() * 5) && doubled == 0)
         {
             doubled = 1;
-            DamageEnemy(damage);
+            DamageEnemy(damage - playerManager.GetDamageUp());
         }
         doubled = 0;
 
@@ -236,7 +235,7 @@ public class BattleManager : MonoBehaviour
         if (playerManager.GetClone() == 1)
         {
             playerManager.SetClone(0);
-            DamageEnemy(damage);
+            DamageEnemy(damage - playerManager.GetDamageUp());
         }
     }
 
@@ -271,9 +270,8 @@ public class BattleManager : MonoBehaviour
                 enemy.GetComponent<Enemy>().SetBarrier(newBarr);
             }
 
-            if (enemy.GetComponent<Enemy>().GetHealth() <= 0)
+            if (enemy.GetComponent<Enemy>().GetHealth() <= 0 && enemies.Remove(enemy))
             {
-                enemies.Remove(enemy);
                 Destroy(enemy);
                 numEnemies -= 1;
                 kills += 1;
@@ -282,10 +280,10 @@ public class BattleManager : MonoBehaviour
 
         // The repeat is gated on target, which the single-target path also uses, even though this
         // effect hits every enemy.
-        if (target != null && Random.Range(1, 101) < (playerManager.GetHumaDouble() * 5) && doubled == 0)
+        if (target != null && Random.Range(1, 101) <= (playerManager.GetHumaDouble() * 5) && doubled == 0)
         {
             doubled = 1;
-            DamageAllEnemies(damage);
+            DamageAllEnemies(damage - playerManager.GetDamageUp());
         }
         doubled = 0;
     }
@@ -450,6 +448,7 @@ public class BattleManager : MonoBehaviour
             playerManager.SetGainedXP(gainedXP);
             playerManager.SetPlayerXP(playerXP);
             SceneManager.LoadScene("Loot");
+            return;
         }
         drawCount = 0;
         handManager.DrawCard(1); // player draws one card
@@ -463,9 +462,15 @@ public class BattleManager : MonoBehaviour
         }
         if (playerManager.GetDesolate() > 0)
         {
-            // Each desolate stack costs 2 health per turn. This path never checks for a loss.
+            // Each desolate stack costs 2 health per turn, and at 0 health the battle is lost.
             playerManager.SetPlayerHealth(playerManager.GetPlayerHealth() - (2 * playerManager.GetDesolate()));
             healthText.UpdateHealth();
+            if (playerManager.GetPlayerHealth() <= 0)
+            {
+                state = BattleState.Lost;
+                musicManager.PlayIdleMusic();
+                SceneManager.LoadScene("Lose");
+            }
         }
     }
 
@@ -577,9 +582,8 @@ public class BattleManager : MonoBehaviour
             target = null;
             int newCharge = playerManager.GetCharge() + 1;
             playerManager.SetCharge(newCharge);
-            // The charge bar index is charge minus 1, so chargeBar needs an entry for every charge
-            // level reachable.
-            chargeBar[newCharge - 1].SetActive(true);
+            // The charge bar index is the kept charge minus 1; SetCharge caps the charge at 7.
+            chargeBar[playerManager.GetCharge() - 1].SetActive(true);
         }
     }
 

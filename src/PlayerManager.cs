@@ -476,11 +476,12 @@ public class PlayerManager : MonoBehaviour
     }    
 
     /// <summary>
-    /// Only charID 0 reacts. One charge gives 1 + humaAccel speed, so humaAccel 2 gives 3.
+    /// Only charID 0 reacts, and only with a charge to spend. One charge gives 1 + humaAccel speed,
+    /// so humaAccel 2 gives 3.
     /// </summary>
     public void ActivateCharge()
     {
-        if(this.charID == 0)
+        if(this.charID == 0 && this.charge > 0)
         {
             this.charge--;
             this.speed += 1 + this.humaAccel;
