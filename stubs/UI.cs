@@ -48,7 +48,7 @@ namespace UnityEngine.SceneManagement
         // Stand-in only: the host's builder of a scene's objects.
         public static void Register(string sceneName, Action build) { builders[sceneName] = build; }
 
-        // Every object not kept by DontDestroyOnLoad goes, then the scene is built and woken.
+        // Every object not kept by DontDestroyOnLoad goes, then the scene is built; the frame wakes it.
         internal static void LoadPending()
         {
             if (pending == null) return;
@@ -57,7 +57,6 @@ namespace UnityEngine.SceneManagement
             foreach (Transform root in Engine.roots.ToList())
                 if (!root.gameObject.kept) Engine.Kill(root.gameObject);
             builders[active]();
-            Engine.Wake();
         }
 
         internal static void Clear()
