@@ -10,12 +10,6 @@ public class BattleButton : MonoBehaviour
     void Start()
     {
         playerManager = PlayerManager.Instance;
-        // A zero battleID leaves the battle already stored in PlayerManager unchanged, so this
-        // button does not overwrite it.
-        if (battleID != 0)
-        {
-            playerManager.SetBattle(battleID);
-        }
     }
 
     // Update is called once per frame
@@ -26,6 +20,12 @@ public class BattleButton : MonoBehaviour
 
     public void StartBattle()
     {
+        // A zero battleID leaves the battle already stored in PlayerManager unchanged, so this
+        // button does not overwrite it.
+        if (battleID != 0)
+        {
+            playerManager.SetBattle(battleID);
+        }
         SceneManager.LoadScene("Battle");
     }
 }

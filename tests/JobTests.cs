@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Audio;
@@ -259,8 +260,13 @@ public class JobTests : GameTest
     public void TheBattleButtonSetsItsBattleAndStartsIt()
     {
         Load("Event");
-        Assert.Equal(4, Player.GetBattle());
+        // A second button for another battle: only the clicked one sets the battle.
+        BattleButton rare = new GameObject("RareButton").AddComponent<BattleButton>();
+        typeof(BattleButton).GetField("battleID", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(rare, 3);
+        Engine.Frame();
+        Assert.Equal(0, Player.GetBattle());
         Click("BattleButton StartBattle");
+        Assert.Equal(4, Player.GetBattle());
         Assert.Equal("Battle", Scene);
     }
 
