@@ -178,7 +178,7 @@ public static class Scenes
     static T Add<T>(GameObject go, params object[] fields) where T : Component, new() => Set(go.AddComponent<T>(), fields);
 
     // Sets serialized fields by name, as Unity's serializer does.
-    static T Set<T>(T component, params object[] fields)
+    public static T Set<T>(T component, params object[] fields)
     {
         for (int i = 0; i < fields.Length; i += 2)
             typeof(T).GetField((string)fields[i], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(component, fields[i + 1]);

@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Audio;
@@ -261,8 +260,7 @@ public class JobTests : GameTest
     {
         Load("Event");
         // A second button for another battle: only the clicked one sets the battle.
-        BattleButton rare = new GameObject("RareButton").AddComponent<BattleButton>();
-        typeof(BattleButton).GetField("battleID", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(rare, 3);
+        Scenes.Set(new GameObject("RareButton").AddComponent<BattleButton>(), "battleID", 3);
         Engine.Frame();
         Assert.Equal(0, Player.GetBattle());
         Click("BattleButton StartBattle");
