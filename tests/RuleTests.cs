@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The battle rules that the jobs rest on; random rolls are steered by the stats that gate them.
+// The battle rules that play rests on; random rolls are steered by the stats that gate them.
 public class RuleTests : GameTest
 {
     [Fact]

@@ -5,8 +5,8 @@ using UnityEngine.Audio;
 using UnityEngine.UI;
 using Xunit;
 
-// One test a job of the game, through the scenes it loads.
-public class JobTests : GameTest
+// One test for each part of the game a player uses, through the scenes it loads.
+public class PlayTests : GameTest
 {
     [Fact]
     public void StartKeepsOnePlayerAndMusicManager()
